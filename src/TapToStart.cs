@@ -1,0 +1,65 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class TapToStart : MonoBehaviour
+{
+		public bool Finished = false;	
+		public		 void Start()
+		{
+			// Hidden at start; Pulse is never started here, so something else must start it.
+			Color color = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color;
+			color.a = 0;
+			((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = color;
+		}
+		public		 void Update()
+		{
+		
+		}
+		public		 IEnumerator Pulse()
+		{
+			bool Fade = false;
+			Color color;
+			// Pulses between alpha 0.3 and 1 until Finished is set; the flag is checked only after
+			// each fade step completes.
+			while(!Finished)
+			{
+		 
+					if(Fade)
+					{
+							while(((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color.a > 0.3f)
+							{
+									color = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color;
+									color.a -= 0.02f;
+									((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = color;
+									yield return null;
+							}
+							Fade = false;
+					}
+					else
+					{	while(((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color.a < 1)
+							{	
+									color = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color;
+									color.a += 0.02f;
+									((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = color;
+									yield return null;
+							}
+							Fade = true;
+					}
+			yield return null;
+			}
+			// After Finished, fades from the current alpha down to zero and ends.
+			while( ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color.a > 0)
+			{
+					color = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color;
+					color.a -= 0.02f;
+					((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = color;
+					yield return null;
+			}
+		
+		}
+		public		 void Main()
+		{
+		
+		}
+}

@@ -393,7 +393,7 @@ namespace UnityEngine {
 			foreach (Routine routine in routines.ToList()) {
 				if (routine.owner.gameObject.destroyed)
 					routines.Remove(routine);
-				else if (routine.frame < frame && Now >= routine.wake - 1e-9)
+				else if (routine.frame < frame && Now >= routine.wake - 1e-6)
 					Step(routine);
 			}
 			Input.touches = new Touch[0];

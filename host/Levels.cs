@@ -61,9 +61,9 @@ public static class Levels {
 		for (int i = 1; i <= 3; i++) {
 			GameObject portrait = Picture("Portrait" + i, "locked", 0.8f * (i - 1), -2.2f);
 			portrait.transform.parent = portraits.transform;
-			Portrait frames = portrait.AddComponent<Portrait>();
-			frames.UnlockNumber = i;
-			frames.frames = Frames("locked", "unlocked");
+			Portrait unlock = portrait.AddComponent<Portrait>();
+			unlock.UnlockNumber = i;
+			unlock.frames = Frames("locked", "unlocked");
 		}
 		GameObject swipeText = Text("SwipeText", "Swipe to pick a character, then Play", 1).gameObject;
 		swipeText.AddComponent<StartText>();
@@ -141,12 +141,7 @@ public static class Levels {
 		game.ScoreObject = scores[0];
 		game.ScoreObject2 = scores[1];
 		game.ScoreObject3 = scores[2];
-		game.FinalScore = results[0];
-		game.FinalScore2 = results[1];
-		game.FinalScore3 = results[2];
-		game.BestScore = results[3];
-		game.BestScore2 = results[4];
-		game.BestScore3 = results[5];
+		Results(game, results);
 		game.Restart = restart;
 		game.Menu = menu;
 		game.WhiteAlpha = white;
@@ -158,12 +153,17 @@ public static class Levels {
 	static void Buttons(dynamic button, GameObject other, GUIText[] results, GameObject white) {
 		Box(button.gameObject, 0.5f, 0.3f, false);
 		button.OtherButton = other;
-		button.FinalScore = results[0];
-		button.FinalScore2 = results[1];
-		button.FinalScore3 = results[2];
-		button.BestScore = results[3];
-		button.BestScore2 = results[4];
-		button.BestScore3 = results[5];
 		button.WhiteAlpha = white;
+		Results(button, results);
+	}
+
+	// Control and both buttons hold the three final and the three best score texts.
+	static void Results(dynamic holder, GUIText[] results) {
+		holder.FinalScore = results[0];
+		holder.FinalScore2 = results[1];
+		holder.FinalScore3 = results[2];
+		holder.BestScore = results[3];
+		holder.BestScore2 = results[4];
+		holder.BestScore3 = results[5];
 	}
 }

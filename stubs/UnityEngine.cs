@@ -248,7 +248,6 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float deltaTime { get { return 1f / 60; } }
-		public static float time { get { return (float)Engine.Now; } }
 	}
 
 	public static class Screen {
@@ -383,12 +382,12 @@ namespace UnityEngine {
 			Physics();
 			Input.touches = touches;
 			foreach (MonoBehaviour behaviour in Behaviours(objects))
-				if (!behaviour.started && behaviour.enabled && !behaviour.gameObject.destroyed) {
+				if (!behaviour.started && behaviour.enabled) {
 					behaviour.started = true;
 					Send(behaviour, "Start");
 				}
 			foreach (MonoBehaviour behaviour in Behaviours(objects))
-				if (behaviour.started && behaviour.enabled && !behaviour.gameObject.destroyed)
+				if (behaviour.started && behaviour.enabled)
 					Send(behaviour, "Update");
 			foreach (Routine routine in routines.ToList()) {
 				if (routine.owner.gameObject.destroyed)

@@ -6,7 +6,7 @@ using Xunit;
 
 // Each test starts from a clean engine with the host's levels and its own prefs file, and drives
 // the game with the host's commands.
-public abstract class GameTest {
+public abstract class GameTest : System.IDisposable {
 	protected readonly string prefs = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 
 	protected GameTest() {
@@ -15,6 +15,10 @@ public abstract class GameTest {
 		Save.HighScore = 0;
 		Save.Unlocks = 1;
 		Save.CurrentChar = 1;
+	}
+
+	public void Dispose() {
+		File.Delete(prefs);
 	}
 
 	// As on the next start of the program: a clean engine that reads the prefs file anew.

@@ -467,7 +467,7 @@ namespace UnityEngine {
 			List<Collider2D> triggers = objects.Select(o => o.GetComponent<Collider2D>()).Where(c => c != null && c.enabled && c.isTrigger).ToList();
 			foreach (GameObject o in objects.ToList()) {
 				Rigidbody2D body = o.GetComponent<Rigidbody2D>();
-				if (body == null || o.destroyed)
+				if (body == null)
 					continue;
 				if (body.isKinematic) {
 					body.velocity = new Vector2(0, 0);

@@ -45,8 +45,8 @@ public class Control : MonoBehaviour
 		foreach(Touch touch in Input.touches) 
 		{
 			// A tap on the left half smashes the left floor but is fatal when the current floor
-			// has DangerRight set. The two halves meet at Screen.width / 2, so a touch exactly on
-			// the middle fires both the left and right branches in one frame.
+			// has DangerRight set. The two halves meet at Screen.width / 2, and a touch exactly on
+			// the middle counts as left.
 			if(touch.phase == TouchPhase.Began) if(touch.position.x <= Screen.width / 2 && !Dead && !Starting) 
 			{
 				GameObject.Find("HitSFX").audio.Play();
@@ -65,7 +65,7 @@ public class Control : MonoBehaviour
 				PunchLeft();
 			}
 			
-			if(touch.phase == TouchPhase.Began) if(touch.position.x >= Screen.width / 2 && !Dead && !Starting) 
+			if(touch.phase == TouchPhase.Began) if(touch.position.x > Screen.width / 2 && !Dead && !Starting) 
 			{
 				GameObject.Find("HitSFX").audio.Play();
 				
@@ -162,9 +162,9 @@ public class Control : MonoBehaviour
 		{
 			IncreaseTime++;
 			// On the left side, every 30 safe smashes raise the per-frame drain by 0.001.
-			// IncreaseTime is shared with PunchRight, which resets it at 40, so mixed taps can
-			// skip past 30 and wait for the other side's threshold.
-			if(IncreaseTime == 30)
+			// IncreaseTime is shared with PunchRight, which resets it at 40, so a count that a
+			// right smash carried past 30 is taken by the next left smash.
+			if(IncreaseTime >= 30)
 			{
 				TimeAway += 0.001f;
 				IncreaseTime = 0;
@@ -224,7 +224,7 @@ public class Control : MonoBehaviour
 		{
 			IncreaseTime++;
 			// The right-side rhythm is stronger than the left's: 0.003 every 40 smashes.
-			if(IncreaseTime == 40)
+			if(IncreaseTime >= 40)
 			{
 				TimeAway += 0.003f;
 				IncreaseTime = 0;

@@ -36,6 +36,9 @@ public class RuleTests : GameTest {
 		Run("tap left", "wait 0.5");
 		Assert.Equal(4.7f, control.GameTime, 3);
 		Assert.Equal(control.GameTime / 1.5f, Find<Transform>("TimeBar").localScale.x, 3);
+		control.IncreaseTime = 29;
+		Run("tap right", "tap left");
+		Assert.Equal(0.011f, control.TimeAway, 4);
 		control.GameTime = 0.055f;
 		Run("wait 0.1");
 		Assert.True(control.Dead);

@@ -32,12 +32,12 @@ public class Building : MonoBehaviour {
 		
 		for(int i = 1; i < 11; i++){
 			Floor[i] = Floor[i + 1];
-			((Section)Floor[i].gameObject.GetComponent(typeof(Section))).FloorLevel = i;
+			Floor[i].gameObject.GetComponent<Section>().FloorLevel = i;
 			
 			// Never true inside this loop, since FloorLevel was just set to i, which is at least
 			// 1.
-			if (((Section)Floor[i].gameObject.GetComponent(typeof(Section))).FloorLevel == 0)
-				((Section)Floor[i].gameObject.GetComponent(typeof(Section))).FloorLevel = 10;
+			if (Floor[i].gameObject.GetComponent<Section>().FloorLevel == 0)
+				Floor[i].gameObject.GetComponent<Section>().FloorLevel = 10;
 			
 			if(i == 1){//move new bottom floor down
 				Poof.particleSystem.Play();

@@ -33,14 +33,14 @@ public class Section : MonoBehaviour
 			int DangerSign;
 			// Sits on top of the floor below: that floor's y plus its rendered height, so
 			// FloorLevel must be at least 1.
-			transform.position = new Vector3(transform.position.x,((Building)BuildingObject.GetComponent(typeof(Building))).Floor[FloorLevel - 1].transform.position.y + ((Building)BuildingObject.GetComponent(typeof(Building))).Floor[FloorLevel - 1].gameObject.renderer.bounds.size.y, transform.position.z);
+			transform.position = new Vector3(transform.position.x,BuildingObject.GetComponent<Building>().Floor[FloorLevel - 1].transform.position.y + BuildingObject.GetComponent<Building>().Floor[FloorLevel - 1].gameObject.renderer.bounds.size.y, transform.position.z);
 			transform.position = new Vector3(0,transform.position.y, transform.position.z);
 			renderer.sortingOrder = 0;
 
 			
 			// NoSign on Control is shared: after a danger sign it is set true, so the next section
 			// always gets plain frames[0] and clears it again.
-			if(!((Control)ControlObject.GetComponent(typeof(Control))).NoSign)
+			if(!ControlObject.GetComponent<Control>().NoSign)
 			{
 			
 			// Random.Range with ints excludes the max, so Sign is 1 or 2, about half plain and
@@ -48,20 +48,20 @@ public class Section : MonoBehaviour
 			Sign = Random.Range(1, 3);
 			
 				if(Sign == 1)//아무 싸인도 나오지 않음
-					(((SpriteRenderer)GetComponent(typeof(SpriteRenderer)))).sprite = frames[Random.Range(0, 3)];
+					GetComponent<SpriteRenderer>().sprite = frames[Random.Range(0, 3)];
 				else
 				{
-					((Control)ControlObject.GetComponent(typeof(Control))).NoSign = true;
+					ControlObject.GetComponent<Control>().NoSign = true;
 					// Also 1 or 2; left uses frames 3 to 6, right uses frames 8 to 10.
 					DangerSign = Random.Range(1,3);//왼쪽위험 신호인지 오른쪽위험 신호인지
 					if(DangerSign == 1)
 					{
-					(((SpriteRenderer)GetComponent(typeof(SpriteRenderer)))).sprite = frames[Random.Range(3, 7)];
+					GetComponent<SpriteRenderer>().sprite = frames[Random.Range(3, 7)];
 					DangerLeft = true;
 					}
 					else
 					{
-					(((SpriteRenderer)GetComponent(typeof(SpriteRenderer)))).sprite = frames[Random.Range(8, 11)];
+					GetComponent<SpriteRenderer>().sprite = frames[Random.Range(8, 11)];
 					DangerRight = true;
 					}
 					
@@ -69,8 +69,8 @@ public class Section : MonoBehaviour
 			}
 			else
 			{
-				(((SpriteRenderer)GetComponent(typeof(SpriteRenderer)))).sprite = frames[0];
-				((Control)ControlObject.GetComponent(typeof(Control))).NoSign = false;
+				GetComponent<SpriteRenderer>().sprite = frames[0];
+				ControlObject.GetComponent<Control>().NoSign = false;
 			}
 			transform.rotation = Quaternion.Euler(0, 0, 0);//rotate to zero			
 		}

@@ -8,9 +8,9 @@ public class TapToStart : MonoBehaviour
 		public		 void Start()
 		{
 			// Hidden at start; Pulse is never started here, so something else must start it.
-			Color color = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color;
+			Color color = GetComponent<SpriteRenderer>().color;
 			color.a = 0;
-			((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = color;
+			GetComponent<SpriteRenderer>().color = color;
 		}
 		public		 void Update()
 		{
@@ -27,21 +27,21 @@ public class TapToStart : MonoBehaviour
 		 
 					if(Fade)
 					{
-							while(((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color.a > 0.3f)
+							while(GetComponent<SpriteRenderer>().color.a > 0.3f)
 							{
-									color = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color;
+									color = GetComponent<SpriteRenderer>().color;
 									color.a -= 0.02f;
-									((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = color;
+									GetComponent<SpriteRenderer>().color = color;
 									yield return null;
 							}
 							Fade = false;
 					}
 					else
-					{	while(((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color.a < 1)
+					{	while(GetComponent<SpriteRenderer>().color.a < 1)
 							{	
-									color = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color;
+									color = GetComponent<SpriteRenderer>().color;
 									color.a += 0.02f;
-									((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = color;
+									GetComponent<SpriteRenderer>().color = color;
 									yield return null;
 							}
 							Fade = true;
@@ -49,11 +49,11 @@ public class TapToStart : MonoBehaviour
 			yield return null;
 			}
 			// After Finished, fades from the current alpha down to zero and ends.
-			while( ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color.a > 0)
+			while( GetComponent<SpriteRenderer>().color.a > 0)
 			{
-					color = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color;
+					color = GetComponent<SpriteRenderer>().color;
 					color.a -= 0.02f;
-					((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = color;
+					GetComponent<SpriteRenderer>().color = color;
 					yield return null;
 			}
 		

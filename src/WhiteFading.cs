@@ -8,9 +8,9 @@ public class WhiteFading : MonoBehaviour
 	public	 void Start()
 	{
 		// Starts transparent; FadeIn and FadeOut are only run when started from outside.
-		Color color = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color;
+		Color color = GetComponent<SpriteRenderer>().color;
 		color.a = 0;
-		((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = color;
+		GetComponent<SpriteRenderer>().color = color;
 	
 	}
 	public	 void Update()
@@ -23,22 +23,22 @@ public class WhiteFading : MonoBehaviour
 	public	 IEnumerator FadeIn()
 	{
 		Color color;
-		while(((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color.a < 1)
+		while(GetComponent<SpriteRenderer>().color.a < 1)
 		{
-			color = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color;
+			color = GetComponent<SpriteRenderer>().color;
 			color.a += 0.05f;
-			((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = color;
+			GetComponent<SpriteRenderer>().color = color;
 			yield return null;
 		}
 	}
 	public	 IEnumerator FadeOut()
 	{
 		Color color;
-		while(((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color.a > 0)
+		while(GetComponent<SpriteRenderer>().color.a > 0)
 		{
-			color = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color;
+			color = GetComponent<SpriteRenderer>().color;
 			color.a -= 0.05f;
-			((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = color;
+			GetComponent<SpriteRenderer>().color = color;
 			yield return null;
 		}
 	}

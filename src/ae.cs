@@ -7,9 +7,9 @@ public class ae : MonoBehaviour
 	public	 void Awake()
 	{
 		// Starts fully transparent so the logo can fade in.
-		Color color = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color;
+		Color color = GetComponent<SpriteRenderer>().color;
 		color.a = 0;
-		((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = color;
+		GetComponent<SpriteRenderer>().color = color;
 		StartCoroutine(Splash());
 	
 	}
@@ -22,20 +22,20 @@ public class ae : MonoBehaviour
 		Color color;
 		// Fade in by 0.02 alpha per frame, about 50 frames to full.
 		yield return new WaitForSeconds(0.5f);
-		while(((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color.a < 1)
+		while(GetComponent<SpriteRenderer>().color.a < 1)
 		{
-			color = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color;
+			color = GetComponent<SpriteRenderer>().color;
 			color.a += 0.02f;
-			((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = color;
+			GetComponent<SpriteRenderer>().color = color;
 			yield return null;
 		}
 		// Hold the logo for 2 seconds, then fade out at the same rate.
 		yield return new WaitForSeconds(2);
-		while (((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color.a > 0)
+		while (GetComponent<SpriteRenderer>().color.a > 0)
 		{
-				color = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color;
+				color = GetComponent<SpriteRenderer>().color;
 				color.a -= 0.02f;
-				((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = color;
+				GetComponent<SpriteRenderer>().color = color;
 				yield return null;
 		}
 

@@ -111,11 +111,7 @@ namespace UnityEngine {
 		}
 
 		public T GetComponent<T>() where T : Component {
-			return (T)GetComponent(typeof(T));
-		}
-
-		public Component GetComponent(Type type) {
-			return components.FirstOrDefault(type.IsInstanceOfType);
+			return components.OfType<T>().FirstOrDefault();
 		}
 
 		public static GameObject Find(string name) {
@@ -137,10 +133,6 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() where T : Component {
 			return gameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type type) {
-			return gameObject.GetComponent(type);
 		}
 	}
 

@@ -44,9 +44,8 @@ public class Building : MonoBehaviour {
 				
 				// Snaps the new bottom floor 0.1 above the ground's top; MoveDown later lowers it
 				// by that 0.1.
-				float temp = Ground.transform.position.y + Ground.gameObject.renderer.bounds.size.y + 0.1f; //gets the top of the ground
 				Vector3 temp2 = Floor[i].transform.position;
-				temp2.y = temp;
+				temp2.y = Ground.transform.position.y + Ground.gameObject.renderer.bounds.size.y + 0.1f; //gets the top of the ground
 				Floor[i].transform.position = temp2; //moves the floor to the correct place
 				
 				TempYPos = Floor[i].transform.position.y;
@@ -55,16 +54,14 @@ public class Building : MonoBehaviour {
 				
 			} else if(i == 2){
 				// Stacks 0.1 lower than the floor below's top, overlapping by that amount.
-				float temp = (Floor[i-1].transform.position.y + Floor[i-1].gameObject.renderer.bounds.size.y) - 0.1f; //gets the bottom of the top object
 				Vector3 temp2 = Floor[i].transform.position;
-				temp2.y = temp;
+				temp2.y = (Floor[i-1].transform.position.y + Floor[i-1].gameObject.renderer.bounds.size.y) - 0.1f; //gets the bottom of the top object
 				Floor[i].transform.position = temp2; //moves the floor to the correct place
 				
 			}else if(Floor[i].transform.parent == transform){
 				//find current yPos
-				float temp = (Floor[i-1].transform.position.y + Floor[i-1].gameObject.renderer.bounds.size.y); //gets the bottom of the top object
 				Vector3 temp2 = Floor[i].transform.position;
-				temp2.y = temp;
+				temp2.y = (Floor[i-1].transform.position.y + Floor[i-1].gameObject.renderer.bounds.size.y); //gets the bottom of the top object
 				Floor[i].transform.position = temp2; //moves the floor to the correct place
 				
 			}
@@ -78,9 +75,8 @@ public class Building : MonoBehaviour {
 		// Only lowers the floor if nothing moved it during the 0.2 second wait; the exact float
 		// match fails after any movement.
 		if(TempObject.transform.position.y == TempYPos){
-			float temp = TempObject.transform.position.y - 0.1f;
 			Vector3 temp2 = TempObject.transform.position;
-			temp2.y = temp;
+			temp2.y -= 0.1f;
 			TempObject.transform.position = temp2; //colision check	
 		}
 		

@@ -16,11 +16,9 @@ public class HomeButton : MonoBehaviour {
 
 	// Use this for initialization
 	 public void  Start () {
-		float TargetA = 0;
-		
 		Color TargetColor = GetComponent<SpriteRenderer>().color;
 		
-		TargetColor.a = TargetA;
+		TargetColor.a = 0;
 		
 		GetComponent<SpriteRenderer>().color = TargetColor;
 	}
@@ -45,77 +43,61 @@ public class HomeButton : MonoBehaviour {
 		{
 			
 			// Alpha may go slightly below zero on the last step; the loop ends there.
-			float TargetA = GetComponent<SpriteRenderer>().color.a - 0.05f;
-			
 			Color TargetColor = GetComponent<SpriteRenderer>().color;
 			
-			TargetColor.a = TargetA;
+			TargetColor.a -= 0.05f;
 			
 			GetComponent<SpriteRenderer>().color = TargetColor;
 			
 			
 			
-			float TargetA2 = OtherButton.GetComponent<SpriteRenderer>().color.a - 0.05f;
-			
 			Color TargetColor2 = OtherButton.GetComponent<SpriteRenderer>().color;
 			
-			TargetColor2.a = TargetA2;
+			TargetColor2.a -= 0.05f;
 			
 			OtherButton.GetComponent<SpriteRenderer>().color = TargetColor2;
 			
 			
 			
-			float TargetA3 = FinalScore.guiText.color.a - 0.05f;
-			
 			Color TargetColor3 = FinalScore.guiText.color;
 			
-			TargetColor3.a = TargetA3;
+			TargetColor3.a -= 0.05f;
 			
 			FinalScore.guiText.color = TargetColor3;
 			
 			
-			float TargetA4 = FinalScore2.guiText.color.a - 0.05f;
-			
 			Color TargetColor4 = FinalScore2.guiText.color;
 			
-			TargetColor4.a = TargetA4;
+			TargetColor4.a -= 0.05f;
 			
 			FinalScore2.guiText.color = TargetColor4;
 			
 			
-			float TargetA5 = FinalScore3.guiText.color.a - 0.05f;
-			
 			Color TargetColor5 = FinalScore3.guiText.color;
 			
-			TargetColor5.a = TargetA5;
+			TargetColor5.a -= 0.05f;
 			
 			FinalScore3.guiText.color = TargetColor5;
 			
 			
 			
-			float TargetA6 = BestScore.guiText.color.a - 0.05f;
-			
 			Color TargetColor6 = BestScore.guiText.color;
 			
-			TargetColor6.a = TargetA6;
+			TargetColor6.a -= 0.05f;
 			
 			BestScore.guiText.color = TargetColor6;
 			
 			
-			float TargetA7 = BestScore2.guiText.color.a - 0.05f;
-			
 			Color TargetColor7 = BestScore2.guiText.color;
 			
-			TargetColor7.a = TargetA7;
+			TargetColor7.a -= 0.05f;
 			
 			BestScore2.guiText.color = TargetColor7;
 			
 			
-			float TargetA8 = BestScore3.guiText.color.a - 0.05f;
-			
 			Color TargetColor8 = BestScore3.guiText.color;
 			
-			TargetColor8.a = TargetA8;
+			TargetColor8.a -= 0.05f;
 			
 			BestScore3.guiText.color = TargetColor8;
 			

@@ -13,11 +13,9 @@ public class Play : MonoBehaviour {
 	 /// </summary>
 	 public void  Awake (){
 		
-		float TargetA = 0;
-	
 		Color TargetColor = GetComponent<SpriteRenderer>().color;
 		
-		TargetColor.a = TargetA;
+		TargetColor.a = 0;
 		
 		GetComponent<SpriteRenderer>().color = TargetColor;
 	}
@@ -40,11 +38,9 @@ public class Play : MonoBehaviour {
 		while(GetComponent<SpriteRenderer>().color.a < 1)
 		{
 			
-			float TargetA = GetComponent<SpriteRenderer>().color.a + 0.02f;
-
 			Color TargetColor = GetComponent<SpriteRenderer>().color;
 			
-			TargetColor.a = TargetA;
+			TargetColor.a += 0.02f;
 			
 			GetComponent<SpriteRenderer>().color = TargetColor;
 			

@@ -17,11 +17,9 @@ public class Save : MonoBehaviour {
 
 		// Use this for initialization
 	    public void  Start (){
-		bool Exists = true;
-			
 		// The "previoussave" key marks that defaults were written once; without it the stored
 		// values are reset.
-		if(	PlayerPrefs.HasKey("previoussave") == Exists )
+		if(	PlayerPrefs.HasKey("previoussave") )
 		{
 			print ("Previous save found");
 			

@@ -4,11 +4,9 @@ using System.Collections;
 public class Score : MonoBehaviour {
 		// Use this for initialization
 	public void  Start (){
-		float TargetA = 0;
-		
 		Color TargetColor = guiText.color;
 
-		TargetColor.a = TargetA;
+		TargetColor.a = 0;
 
 		guiText.color = TargetColor;
 
@@ -26,11 +24,9 @@ public IEnumerator FadeIn (){
 	while(guiText.color.a < 1)
 	{
 		
-		float TargetA = guiText.color.a + 0.02f;
-		
 		Color TargetColor = guiText.color;
 		
-		TargetColor.a = TargetA;
+		TargetColor.a += 0.02f;
 		
 		guiText.color = TargetColor;
 

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The rules that the jobs rest on.
+// The rules that play rests on.
 public class RuleTests : GameTest {
 	[Fact]
 	public void DangerOnTheBottomFloorKillsAtOnceDangerAboveKillsAfterTheSmashAndASafeSmashScoresAndAddsTime() {

@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of the game, as a player runs it.
-public class JobTests : GameTest {
+// One test for each part of the game, played as a player would.
+public class PlayTests : GameTest {
 	[Fact]
 	public void SplashFadesTheLogoInAndOutThenStartsTheMusicAndOpensTheMenu() {
 		Engine.Load("Splash");
